@@ -1,0 +1,10 @@
+using Microsoft.AspNetCore.Components;
+
+namespace PdfMarker.Components;
+
+/// <summary>
+/// Root component class; it declares no members of its own.
+/// </summary>
+public class App : ComponentBase
+{
+}

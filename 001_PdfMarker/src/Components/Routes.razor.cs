@@ -1,0 +1,10 @@
+using Microsoft.AspNetCore.Components;
+
+namespace PdfMarker.Components;
+
+/// <summary>
+/// Routing component class; it declares no members of its own.
+/// </summary>
+public class Routes : ComponentBase
+{
+}

@@ -1,0 +1,10 @@
+using Microsoft.AspNetCore.Components;
+
+namespace PdfMarker.Components;
+
+/// <summary>
+/// Component class for the imports file; it declares no members.
+/// </summary>
+public class _Imports : ComponentBase
+{
+}

@@ -1,0 +1,6 @@
+namespace PdfMarker.Models;
+
+public class UploadResult
+{
+    public string FileName { get; set; } = string.Empty;
+}
