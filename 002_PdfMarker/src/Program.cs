@@ -1,0 +1,27 @@
+using PdfMarker.Components;
+using PdfMarker.Services;
+using Radzen;
+
+var builder = WebApplication.CreateBuilder(args);
+
+builder.Services.AddRazorComponents()
+    .AddInteractiveServerComponents();
+builder.Services.AddControllers();
+builder.Services.AddRadzenComponents();
+
+builder.Services.AddScoped<PdfQuotaExtractor>();
+builder.Services.AddScoped<QuotaClusterer>();
+builder.Services.AddScoped<BallooningService>();
+builder.Services.AddScoped<PdfStorageService>();
+builder.Services.AddScoped<PdfTextExtractor>();
+
+var app = builder.Build();
+
+app.UseStaticFiles();
+app.UseAntiforgery();
+
+app.MapControllers();
+app.MapRazorComponents<App>()
+    .AddInteractiveServerRenderMode();
+
+app.Run();

@@ -1,0 +1,56 @@
+using System.Net;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using PdfMarker.Models;
+
+namespace PdfMarker.Tests;
+
+public class ApiTests : IClassFixture<AppFactory>
+{
+    private readonly AppFactory _app;
+
+    public ApiTests(AppFactory app) => _app = app;
+
+    private Task<HttpResponseMessage> Upload(HttpClient client, byte[] pdf, string name)
+    {
+        var form = new MultipartFormDataContent();
+        var file = new ByteArrayContent(pdf);
+        file.Headers.ContentType = new MediaTypeHeaderValue("application/pdf");
+        form.Add(file, "file", name);
+        return client.PostAsync("api/upload/pdf", form);
+    }
+
+    [Fact]
+    public async Task Upload_stores_the_pdf_and_refuses_an_empty_file()
+    {
+        var client = _app.CreateClient();
+
+        var ok = await Upload(client, Drawing.Example, "x.pdf");
+        Assert.Equal("{\"fileName\":\"x.pdf\"}", await ok.Content.ReadAsStringAsync());
+        Assert.Equal(Drawing.Example, File.ReadAllBytes(Path.Combine(_app.WebRoot, "uploads", "x.pdf")));
+
+        var empty = await Upload(client, [], "empty.pdf");
+        Assert.Equal(HttpStatusCode.BadRequest, empty.StatusCode);
+        Assert.Equal("File mancante", await empty.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task Process_numbers_the_balloons_of_an_uploaded_drawing()
+    {
+        var client = _app.CreateClient();
+        await Upload(client, Drawing.Example, "drawing.pdf");
+
+        var reply = await client.PostAsJsonAsync("api/ballooning/process", new AutoBalloonRequest { FileName = "drawing.pdf" });
+        var balloons = (await reply.Content.ReadFromJsonAsync<AutoBalloonResult>())!.Balloons;
+
+        Assert.Equal(new[] { "2x2", "12,5 +0,1", "Ø20 | Ø8", "R5", "30", "45°" }, balloons.Select(b => b.Description));
+        Assert.Equal(Enumerable.Range(1, 6), balloons.Select(b => b.Number));
+        var r5 = balloons[3];
+        Assert.Equal(300 / 595.0, r5.X!.Value, 0.01);
+        Assert.Equal(1 - 300 / 842.0, r5.Y!.Value, 0.01);
+
+        var blank = await client.PostAsJsonAsync("api/ballooning/process", new AutoBalloonRequest { FileName = " " });
+        Assert.Equal(HttpStatusCode.BadRequest, blank.StatusCode);
+        Assert.Equal("FileName is required", await blank.Content.ReadAsStringAsync());
+    }
+}
