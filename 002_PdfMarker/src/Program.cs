@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Components;
 using PdfMarker.Components;
 using PdfMarker.Services;
 using Radzen;
@@ -8,6 +9,7 @@ builder.Services.AddRazorComponents()
     .AddInteractiveServerComponents();
 builder.Services.AddControllers();
 builder.Services.AddRadzenComponents();
+builder.Services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(sp.GetRequiredService<NavigationManager>().BaseUri) });
 
 builder.Services.AddScoped<PdfQuotaExtractor>();
 builder.Services.AddScoped<QuotaClusterer>();

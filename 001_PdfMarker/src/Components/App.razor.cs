@@ -5,6 +5,6 @@ namespace PdfMarker.Components;
 /// <summary>
 /// Root component class; it declares no members of its own.
 /// </summary>
-public class App : ComponentBase
+public partial class App : ComponentBase
 {
 }

@@ -5,6 +5,6 @@ namespace PdfMarker.Components;
 /// <summary>
 /// Routing component class; it declares no members of its own.
 /// </summary>
-public class Routes : ComponentBase
+public partial class Routes : ComponentBase
 {
 }

@@ -5,6 +5,6 @@ namespace PdfMarker.Components;
 /// <summary>
 /// Component class for the imports file; it declares no members.
 /// </summary>
-public class _Imports : ComponentBase
+public partial class _Imports
 {
 }

@@ -5,6 +5,6 @@ namespace PdfMarker.Components.Layout;
 /// <summary>
 /// Shared layout; rendered content comes in through LayoutComponentBase's Body parameter.
 /// </summary>
-public class MainLayout : LayoutComponentBase
+public partial class MainLayout : LayoutComponentBase
 {
 }

@@ -5,6 +5,6 @@ namespace PdfMarker.Components.Layout;
 /// <summary>
 /// Navigation menu component class; it declares no members of its own.
 /// </summary>
-public class NavMenu : ComponentBase
+public partial class NavMenu : ComponentBase
 {
 }

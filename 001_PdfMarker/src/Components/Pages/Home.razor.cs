@@ -2,7 +2,10 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using PdfMarker.Models;
 using Radzen;
+using System.Globalization;
+using System.Net.Http.Json;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
 
 namespace PdfMarker.Components.Pages;
 
@@ -12,8 +15,55 @@ namespace PdfMarker.Components.Pages;
 [Route("/")]
 [Route("/ballooning")]
 [Home.InteractiveServerRenderModeAttribute]
-public class Home : ComponentBase
+public partial class Home : ComponentBase
 {
+    [Inject]
+    private HttpClient Http { get; set; } = default!;
+
+    private UploadedPdf? Pdf;
+    private List<BalloonVm> Balloons = new();
+    private IList<BalloonVm> SelectedBalloons = new List<BalloonVm>();
+    private string? PickedFile;
+    private string? Error;
+
+    private void OnUploadChange(UploadChangeEventArgs args) => PickedFile = args.Files.FirstOrDefault()?.Name;
+
+    private void OnUploadError(UploadErrorEventArgs args) => Error = args.Message;
+
+    private void OnUploadComplete(UploadCompleteEventArgs args)
+    {
+        var result = JsonSerializer.Deserialize<UploadResult>(args.RawResponse, JsonSerializerOptions.Web)!;
+        Pdf = new UploadedPdf { File = PickedFile ?? result.FileName, FileName = result.FileName, PreviewUrl = $"uploads/{result.FileName}" };
+        Balloons = new();
+        SelectedBalloons = new List<BalloonVm>();
+        Error = null;
+    }
+
+    private async Task AutoBalloon()
+    {
+        Error = null;
+        try
+        {
+            var reply = await Http.PostAsJsonAsync("api/ballooning/process", new AutoBalloonRequest { FileName = Pdf!.FileName });
+            reply.EnsureSuccessStatusCode();
+            Balloons = (await reply.Content.ReadFromJsonAsync<AutoBalloonResult>())!.Balloons;
+            SelectedBalloons = new List<BalloonVm>();
+        }
+        catch (Exception e)
+        {
+            Error = e.Message;
+        }
+    }
+
+    private void Select(BalloonVm balloon)
+    {
+        Balloons.ForEach(b => b.Selected = b == balloon);
+        SelectedBalloons = new List<BalloonVm> { balloon };
+    }
+
+    private static string Position(BalloonVm balloon) =>
+        string.Format(CultureInfo.InvariantCulture, "left:{0}%;top:{1}%", balloon.X * 100, balloon.Y * 100);
+
     /// <summary>
     /// Nested attribute that applies server-side interactive rendering to this page only.
     /// </summary>
