@@ -22,7 +22,6 @@ public partial class Home : ComponentBase
 
     private UploadedPdf? Pdf;
     private List<BalloonVm> Balloons = new();
-    private IList<BalloonVm> SelectedBalloons = new List<BalloonVm>();
     private string? PickedFile;
     private string? Error;
 
@@ -35,7 +34,6 @@ public partial class Home : ComponentBase
         var result = JsonSerializer.Deserialize<UploadResult>(args.RawResponse, JsonSerializerOptions.Web)!;
         Pdf = new UploadedPdf { File = PickedFile ?? result.FileName, FileName = result.FileName, PreviewUrl = $"uploads/{result.FileName}" };
         Balloons = new();
-        SelectedBalloons = new List<BalloonVm>();
         Error = null;
     }
 
@@ -47,7 +45,6 @@ public partial class Home : ComponentBase
             var reply = await Http.PostAsJsonAsync("api/ballooning/process", new AutoBalloonRequest { FileName = Pdf!.FileName });
             reply.EnsureSuccessStatusCode();
             Balloons = (await reply.Content.ReadFromJsonAsync<AutoBalloonResult>())!.Balloons;
-            SelectedBalloons = new List<BalloonVm>();
         }
         catch (Exception e)
         {
@@ -58,7 +55,6 @@ public partial class Home : ComponentBase
     private void Select(BalloonVm balloon)
     {
         Balloons.ForEach(b => b.Selected = b == balloon);
-        SelectedBalloons = new List<BalloonVm> { balloon };
     }
 
     private static string Position(BalloonVm balloon) =>
