@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using PdfMarker.Models;
 
@@ -11,25 +10,16 @@ public class ApiTests : IClassFixture<AppFactory>
 
     public ApiTests(AppFactory app) => _app = app;
 
-    private Task<HttpResponseMessage> Upload(HttpClient client, byte[] pdf, string name)
-    {
-        var form = new MultipartFormDataContent();
-        var file = new ByteArrayContent(pdf);
-        file.Headers.ContentType = new MediaTypeHeaderValue("application/pdf");
-        form.Add(file, "file", name);
-        return client.PostAsync("api/upload/pdf", form);
-    }
-
     [Fact]
     public async Task Upload_stores_the_pdf_and_refuses_an_empty_file()
     {
         var client = _app.CreateClient();
 
-        var ok = await Upload(client, Drawing.Example, "x.pdf");
+        var ok = await Drawing.Upload(client, Drawing.Example, "x.pdf");
         Assert.Equal("{\"fileName\":\"x.pdf\"}", await ok.Content.ReadAsStringAsync());
         Assert.Equal(Drawing.Example, File.ReadAllBytes(Path.Combine(_app.WebRoot, "uploads", "x.pdf")));
 
-        var empty = await Upload(client, [], "empty.pdf");
+        var empty = await Drawing.Upload(client, [], "empty.pdf");
         Assert.Equal(HttpStatusCode.BadRequest, empty.StatusCode);
         Assert.Equal("File mancante", await empty.Content.ReadAsStringAsync());
     }
@@ -38,7 +28,7 @@ public class ApiTests : IClassFixture<AppFactory>
     public async Task Process_numbers_the_balloons_of_an_uploaded_drawing()
     {
         var client = _app.CreateClient();
-        await Upload(client, Drawing.Example, "drawing.pdf");
+        await Drawing.Upload(client, Drawing.Example, "drawing.pdf");
 
         var reply = await client.PostAsJsonAsync("api/ballooning/process", new AutoBalloonRequest { FileName = "drawing.pdf" });
         var balloons = (await reply.Content.ReadFromJsonAsync<AutoBalloonResult>())!.Balloons;

@@ -1,3 +1,4 @@
+using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using UglyToad.PdfPig.Content;
@@ -24,6 +25,16 @@ public static class Drawing
         var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "drawing.pdf");
         File.WriteAllBytes(path, pdf);
         return path;
+    }
+
+    /// <summary>Posts the PDF to the upload API as the form field "file".</summary>
+    public static Task<HttpResponseMessage> Upload(HttpClient client, byte[] pdf, string name)
+    {
+        var form = new MultipartFormDataContent();
+        var file = new ByteArrayContent(pdf);
+        file.Headers.ContentType = new MediaTypeHeaderValue("application/pdf");
+        form.Add(file, "file", name);
+        return client.PostAsync("api/upload/pdf", form);
     }
 
     public static readonly byte[] Example = Pdf(

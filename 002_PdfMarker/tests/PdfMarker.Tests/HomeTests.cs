@@ -21,8 +21,7 @@ public class HomeTests : BunitContext, IClassFixture<AppFactory>
         Services.AddSingleton(client);
         var cut = Render<Home>();
 
-        var form = new MultipartFormDataContent { { new ByteArrayContent(Drawing.Example), "file", "page.pdf" } };
-        var reply = await (await client.PostAsync("api/upload/pdf", form)).Content.ReadAsStringAsync();
+        var reply = await (await Drawing.Upload(client, Drawing.Example, "page.pdf")).Content.ReadAsStringAsync();
         var upload = cut.FindComponent<RadzenUpload>();
         await cut.InvokeAsync(() => upload.Instance.Complete.InvokeAsync(new UploadCompleteEventArgs { RawResponse = reply }));
         Assert.Equal("uploads/page.pdf#toolbar=0&navpanes=0&view=Fit", cut.Find("iframe").GetAttribute("src"));
