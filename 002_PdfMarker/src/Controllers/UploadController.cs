@@ -26,9 +26,18 @@ public class UploadController : ControllerBase
 
         var fileName = Path.GetFileName(file.FileName);
 
+        if (!Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
+            return BadRequest("Il file deve essere un PDF");
+
         var filePath = Path.Combine(uploadsPath, fileName);
 
-        await using var stream = new FileStream(filePath, FileMode.Create);
+        if (System.IO.File.Exists(filePath))
+        {
+            fileName = $"{Path.GetFileNameWithoutExtension(fileName)}-{Guid.NewGuid():N}.pdf";
+            filePath = Path.Combine(uploadsPath, fileName);
+        }
+
+        await using var stream = new FileStream(filePath, FileMode.CreateNew);
 
         await file.CopyToAsync(stream);
 

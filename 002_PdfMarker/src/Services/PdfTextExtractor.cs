@@ -37,7 +37,7 @@ public class PdfTextExtractor
     {
         return
             text.Contains("Ø")
-            || text.Contains("R")
+            || (text.StartsWith("R") && text.Length > 1 && char.IsDigit(text[1]))
             || text.Contains("x45")
             || text.Contains("H7");
     }

@@ -19,6 +19,15 @@ public class ApiTests : IClassFixture<AppFactory>
         Assert.Equal("{\"fileName\":\"x.pdf\"}", await ok.Content.ReadAsStringAsync());
         Assert.Equal(Drawing.Example, File.ReadAllBytes(Path.Combine(_app.WebRoot, "uploads", "x.pdf")));
 
+        // the same name again keeps the first upload and stores the second under another name
+        var again = await (await Drawing.Upload(client, [1, 2], "x.pdf")).Content.ReadFromJsonAsync<UploadResult>();
+        Assert.Equal(Drawing.Example, File.ReadAllBytes(Path.Combine(_app.WebRoot, "uploads", "x.pdf")));
+        Assert.Equal([1, 2], File.ReadAllBytes(Path.Combine(_app.WebRoot, "uploads", again!.FileName)));
+
+        var html = await Drawing.Upload(client, [1, 2], "x.html");
+        Assert.Equal(HttpStatusCode.BadRequest, html.StatusCode);
+        Assert.False(File.Exists(Path.Combine(_app.WebRoot, "uploads", "x.html")));
+
         var empty = await Drawing.Upload(client, [], "empty.pdf");
         Assert.Equal(HttpStatusCode.BadRequest, empty.StatusCode);
         Assert.Equal("File mancante", await empty.Content.ReadAsStringAsync());

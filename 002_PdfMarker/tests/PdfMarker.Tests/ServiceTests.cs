@@ -14,7 +14,7 @@ public class ServiceTests : IClassFixture<AppFactory>
     [Fact]
     public void TextExtractor_finds_technical_words_with_page_fractions()
     {
-        var path = Drawing.Save(Drawing.Pdf(("Ø20", 119, 421), ("R5", 300, 300), ("2x45", 200, 200), ("H7", 400, 500), ("30", 450, 250)));
+        var path = Drawing.Save(Drawing.Pdf(("Ø20", 119, 421), ("R5", 300, 300), ("2x45", 200, 200), ("H7", 400, 500), ("30", 450, 250), ("DRAWING", 100, 100)));
 
         var features = new PdfTextExtractor().Extract(path);
 
