@@ -22,17 +22,14 @@ public partial class Home : ComponentBase
 
     private UploadedPdf? Pdf;
     private List<BalloonVm> Balloons = new();
-    private string? PickedFile;
     private string? Error;
-
-    private void OnUploadChange(UploadChangeEventArgs args) => PickedFile = args.Files.FirstOrDefault()?.Name;
 
     private void OnUploadError(UploadErrorEventArgs args) => Error = args.Message;
 
     private void OnUploadComplete(UploadCompleteEventArgs args)
     {
         var result = JsonSerializer.Deserialize<UploadResult>(args.RawResponse, JsonSerializerOptions.Web)!;
-        Pdf = new UploadedPdf { File = PickedFile ?? result.FileName, FileName = result.FileName, PreviewUrl = $"uploads/{result.FileName}" };
+        Pdf = new UploadedPdf { File = result.FileName, FileName = result.FileName, PreviewUrl = $"uploads/{result.FileName}" };
         Balloons = new();
         Error = null;
     }
