@@ -4,7 +4,6 @@ using PdfMarker.Models;
 using Radzen;
 using System.Globalization;
 using System.Net.Http.Json;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
 
 namespace PdfMarker.Components.Pages;
