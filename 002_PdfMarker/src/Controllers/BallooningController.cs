@@ -24,8 +24,8 @@ namespace PdfMarker.Controllers
                 return BadRequest("FileName is required");
 
             var uploadsPath = Path.Combine(_env.WebRootPath, "uploads");
-            var fName = uploadsPath + "/" + Path.GetFileName(request.FileName);
-            var result = await _ballooningService.GenerateAsync(fName);
+            var filePath = uploadsPath + "/" + Path.GetFileName(request.FileName);
+            var result = await _ballooningService.GenerateAsync(filePath);
 
             return Ok(result);
         }
